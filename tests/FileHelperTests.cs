@@ -14,25 +14,27 @@ namespace ResizePic
 
         private static string MakePdf(string dir)
         {
+            string path = Path.Combine(dir, "a.pdf");
             PdfDocument pdf = new PdfDocument();
             pdf.AddPage();
             pdf.Info.Author = "Old";
             pdf.Info.CreationDate = OldCreated;
             pdf.Info.ModificationDate = OldModified;
-            pdf.Save(Path.Combine(dir, "a.pdf"));
-            return Path.Combine(dir, "a.pdf");
+            pdf.Save(path);
+            return path;
         }
 
         private static string MakeDocx(string dir)
         {
-            using (WordprocessingDocument word = WordprocessingDocument.Create(Path.Combine(dir, "b.docx"), DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            string path = Path.Combine(dir, "b.docx");
+            using (WordprocessingDocument word = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
                 word.AddMainDocumentPart().Document = new Document(new Body(new Paragraph(new Run(new Text("Body text")))));
                 word.PackageProperties.Creator = "Old";
                 word.PackageProperties.Created = OldCreated;
                 word.PackageProperties.Modified = OldModified;
             }
-            return Path.Combine(dir, "b.docx");
+            return path;
         }
 
         private static void AssertStored(string path, string author, DateTime created, DateTime modified)
@@ -58,8 +60,9 @@ namespace ResizePic
             FileHelper.Path = Path.Combine(dir, "log.csv");
             string pdf = MakePdf(dir);
             string docx = MakeDocx(Directory.CreateDirectory(Path.Combine(dir, "sub")).FullName);
-            File.WriteAllText(Path.Combine(dir, "c.txt"), "text");
-            DateTime txtTime = File.GetLastWriteTime(Path.Combine(dir, "c.txt"));
+            string txt = Path.Combine(dir, "c.txt");
+            File.WriteAllText(txt, "text");
+            DateTime txtTime = File.GetLastWriteTime(txt);
 
             Program.Main(new string[] { dir, ".pdf|.docx", "Alice Li", "2020-01-02 08:00", "2021-03-04 09:30" });
 
@@ -67,7 +70,7 @@ namespace ResizePic
             {
                 AssertStored(document, "Alice Li", new DateTime(2020, 1, 2, 8, 0, 0), new DateTime(2021, 3, 4, 9, 30, 0));
             }
-            Assert.Equal(txtTime, File.GetLastWriteTime(Path.Combine(dir, "c.txt")));
+            Assert.Equal(txtTime, File.GetLastWriteTime(txt));
             string row = ",Alice Li,2020-01-02 08:00,2021-03-04 09:30\r\n";
             Assert.Equal(pdf + row + docx + row, File.ReadAllText(FileHelper.Path));
         }
