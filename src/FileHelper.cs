@@ -44,9 +44,9 @@ namespace ResizePic
                     {
                         if (!string.IsNullOrEmpty(extensions))
                         {
-                            // The file's extension is matched as a case-insensitive substring of
-                            // the whole list, so with "pdf|docx" a ".doc" file also matches.
-                            if (!string.IsNullOrEmpty(info.Extension) && extensions.ToLower().IndexOf(info.Extension.ToLower()) != -1)
+                            // The file's extension, dot included, must equal one entry of the
+                            // list, ignoring case.
+                            if (!string.IsNullOrEmpty(info.Extension) && Array.IndexOf(extensions.ToLower().Split('|'), info.Extension.ToLower()) != -1)
                             {
                                 fileList.Add(info);
                             }

@@ -96,7 +96,7 @@ namespace ResizePic
         {
             DirectoryInfo dir = Directory.CreateTempSubdirectory();
             File.WriteAllText(Path.Combine(dir.FullName, "report.PDF"), "");
-            File.WriteAllText(Path.Combine(dir.FullName, "notes.txt"), "");
+            File.WriteAllText(Path.Combine(dir.FullName, "notes.doc"), "");
             File.WriteAllText(Path.Combine(dir.CreateSubdirectory("sub").FullName, "Report.docx"), "");
 
             Assert.Equal(new string[] { "report.PDF", "Report.docx" }, FileHelper.GetAllFiles(dir, null, ".pdf|.docx").ConvertAll(f => f.Name));
