@@ -21,8 +21,7 @@ namespace ResizePic
             {
                 // If reading this folder throws, the empty catch below drops this folder and its
                 // subfolders and returns whatever was already collected.
-                FileInfo[] fileInfos = dir.GetFiles();
-                foreach (FileInfo info in fileInfos)
+                foreach (FileInfo info in dir.GetFiles())
                 {
                     bool has = false;
                     if (nameLikes != null)
@@ -58,8 +57,7 @@ namespace ResizePic
                     }
                 }
 
-                var dirInfoArr = dir.GetDirectories();
-                foreach (DirectoryInfo dirInfo in dirInfoArr)
+                foreach (DirectoryInfo dirInfo in dir.GetDirectories())
                 {
                     fileList.AddRange(GetAllFiles(dirInfo, nameLikes, extensions));
                 }
