@@ -72,12 +72,12 @@ namespace ResizePic
         /// <summary>
         /// 保存到日志
         /// </summary>
-        /// <param name="strings"></param>
-        public static void log(string strings)
+        /// <param name="text"></param>
+        public static void log(string text)
         {
             // No line break is added, so the caller must end each CSV row. The relative path
             // resolves against the current directory.
-            File.AppendAllText(Path, strings, Encoding.UTF8);
+            File.AppendAllText(Path, text, Encoding.UTF8);
         }
 
         public static void ModifyPDF(string sourcePath,string author,DateTime? createTime,DateTime? modifyTime,string savePath)
